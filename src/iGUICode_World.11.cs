@@ -627,7 +627,7 @@ public partial class iGUICode_World : MonoBehaviour
 	
 	
 	//---
-	public static string XML_Get_ITEM_Text(string strName, int nSeq)
+	public string XML_Get_ITEM_Text(string strName, int nSeq)
 	{
 		string l_ItemTEXT = "none";
 		for(int i=0;i<g_lis_Lang.Count;i++)

@@ -550,8 +550,8 @@ public partial class iGUICode_World : MonoBehaviour
 		}
 		// g_nCarSel has already been loaded from S[45] at this point, or keeps its previous value
 		// if that key is missing.
-		string _s1	= XML_DB.g_lis_BaseValue_S[78].sValue + g_nCarSel;
-		Show_Car( _s1, true);
+		string _sCar	= XML_DB.g_lis_BaseValue_S[78].sValue + g_nCarSel;
+		Show_Car( _sCar, true);
 		// ====================
 		// ================================
 		// ================================

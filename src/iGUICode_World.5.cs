@@ -224,8 +224,8 @@ public partial class iGUICode_World : MonoBehaviour
 				Component[] array = componentsInChildren;
 				for (int j = 0; j < array.Length; j++)
 				{
-					carSkin carSkin = (carSkin)array[j];
-					carSkin.Skin_Change(i, num);
+					carSkin _skin = (carSkin)array[j];
+					_skin.Skin_Change(i, num);
 				}
 			}
 		}

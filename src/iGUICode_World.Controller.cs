@@ -298,7 +298,7 @@ public partial class iGUICode_World : MonoBehaviour {
    [HideInInspector] public iGUIButton button62;
    [HideInInspector] public iGUIButton button55;
    [HideInInspector] public iGUILabel label89;
-   [HideInInspector] public static iGUIRoot root1;
+   [HideInInspector] public iGUIRoot root1;
    [HideInInspector] public iGUILabel label63;
    [HideInInspector] public iGUILabel label91;
    [HideInInspector] public iGUIImage image62;
@@ -448,7 +448,7 @@ public partial class iGUICode_World : MonoBehaviour {
    int g_nTrackSel;
     int g_nTrackSel_battle;
     int g_nTrackStart;
-   public static int g_nCarSel;
+   public int g_nCarSel;
    int g_nCarSel_battle;
    int g_n_DeviceID_TimeCount;
    iGUILabel[] g_rank_iGUI_Num = new iGUILabel[10];
@@ -471,9 +471,9 @@ public partial class iGUICode_World : MonoBehaviour {
    List<iGUILabel> g_lis_igui_lbl;
    List<iGUIButton> g_lis_igui_btn;
    List<iGUIContainer> g_lis_igui_Container;
-   public static List<clsSceneData> lis_SceneData;
+   public List<clsSceneData> lis_SceneData;
    List<clsSceneData> lis_SceneData_tmp;
-   public static List<clsCarData> lis_CarData;
+   public List<clsCarData> lis_CarData;
    List<clsRankData> lis_RankData;
 
    Thread m_Thread;

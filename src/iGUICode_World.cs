@@ -2,7 +2,7 @@ using UnityEngine;
 
 using GoogleSMART.GooglePlay;
 
-using FacebookSNS.FB;
+
 using AdmobSMART.Admob;
 using AdmobSMART.SelfGUI;
 

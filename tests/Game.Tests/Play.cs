@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Linq;
+using iGUI;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+// Boots the host on a fresh save folder and drives it with typed commands, as a user would.
+public abstract class Play : IDisposable
+{
+	protected readonly string Data = Path.Combine (Path.GetTempPath (), "game-test-" + Guid.NewGuid ().ToString ("N"));
+
+	protected void Boot (int frames = 200)
+	{
+		GameHost.Boot (Data);
+		Frames (frames);
+	}
+
+	protected void Frames (int n) { GameHost.Run ("frames " + n); }
+
+	protected string Run (params string[] lines)
+	{
+		string last = "";
+		foreach (string l in lines) last = GameHost.Run (l);
+		return last;
+	}
+
+	protected static iGUIElement E (string name) { return GameHost.Element (name); }
+	protected static string Text (string name) { return E (name).label.text; }
+	protected static bool On (string name) { return E (name).enabled; }
+	protected static int I (int n) { return XML_DB.g_lis_BaseValue_I [n].nValue; }
+	protected static string S (int n) { return XML_DB.g_lis_BaseValue_S [n].sValue; }
+	protected static T Saved<T> (int n) { return ES2.Load<T> (S (n)); }
+	protected static iGUICode_World World { get { return GameHost.Find<iGUICode_World> (); } }
+	protected static T Field<T> (object o, string name)
+	{
+		return (T)o.GetType ().GetField (name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue (o);
+	}
+	protected static void SetField (object o, string name, object value)
+	{
+		o.GetType ().GetField (name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue (o, value);
+	}
+	protected static int Money { get { return Field<CodeStage.AntiCheat.ObscuredTypes.ObscuredInt> (World, "g_obs_nMoney"); } }
+
+	public void Dispose ()
+	{
+		Engine.Reset ();
+		try { Directory.Delete (Data, true); } catch (IOException) { }
+	}
+}
