@@ -117,18 +117,22 @@ public partial class iGUICode_World : MonoBehaviour
 			case 0:
 				this.g_nRec_Item_Speed = this.g_nRec_Item_Speed + this.g_nBuy_Qty;
 				this.label8.label.text = this.g_nRec_Item_Speed.ToString();
+				ES2.Save<int>(this.g_nRec_Item_Speed, (string)XML_DB.g_lis_BaseValue_S[2].sValue);
 				break;
 			case 1:
 				this.g_nRec_Item_Gun = this.g_nRec_Item_Gun + this.g_nBuy_Qty;
 				this.label9.label.text = this.g_nRec_Item_Gun.ToString();
+				ES2.Save<int>(this.g_nRec_Item_Gun, (string)XML_DB.g_lis_BaseValue_S[1].sValue);
 				break;
 			case 2:
 				this.g_nRec_Item_Missile = this.g_nRec_Item_Missile + this.g_nBuy_Qty;
 				this.label10.label.text = this.g_nRec_Item_Missile.ToString();
+				ES2.Save<int>(this.g_nRec_Item_Missile, (string)XML_DB.g_lis_BaseValue_S[3].sValue);
 				break;
 			case 3:
 				this.g_nRec_Item_Mine = this.g_nRec_Item_Mine + this.g_nBuy_Qty;
 				this.label11.label.text = this.g_nRec_Item_Mine.ToString();
+				ES2.Save<int>(this.g_nRec_Item_Mine, (string)XML_DB.g_lis_BaseValue_S[4].sValue);
 				break;
 			}
 		}

@@ -293,7 +293,7 @@ public partial class iGUICode_World : MonoBehaviour {
 						if (container28.enabled == false) {
 							if (container29.enabled == false) {
 								if (container30.enabled == false) {
-									if (container31.enabled == true) {
+									if (container31.enabled == true && container15.enabled == true) {
 										if (container15.enabled == true) {
 											if (image142.enabled == true) {
 												Car_Sel_Prev ();
