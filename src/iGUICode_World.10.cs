@@ -138,7 +138,44 @@ public partial class iGUICode_World : MonoBehaviour {
 		container30.passive = false;
 	}
 	
+	// Checked once a start, after the start-up check has run and while no other dialog is up.
+	// More than a day after the last reward, one shop pack of each item is granted, saved and shown.
 	void Daily_Reward() {
+		if( g_n_DailyReward_Stage != 0 || g_b_DailyRewardFirstTime )
+			return;
+		
+		if( container19.enabled || container24.enabled || container25.enabled )
+			return;
+		
+		g_n_DailyReward_Stage = 1;
+		
+		long now_seconds = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
+		if( now_seconds <= g_nLastTime_DailyReward + 86400 )
+			return;
+		
+		g_nLastTime_DailyReward		= now_seconds;
+		g_n_daily_reward_speed		= XML_DB.g_lis_Item[0].Quantity;
+		g_n_daily_reward_gun		= XML_DB.g_lis_Item[1].Quantity;
+		g_n_daily_reward_missile	= XML_DB.g_lis_Item[2].Quantity;
+		g_n_daily_reward_mine		= XML_DB.g_lis_Item[3].Quantity;
+		
+		g_nRec_Item_Speed	+= g_n_daily_reward_speed;
+		g_nRec_Item_Gun		+= g_n_daily_reward_gun;
+		g_nRec_Item_Missile	+= g_n_daily_reward_missile;
+		g_nRec_Item_Mine	+= g_n_daily_reward_mine;
+		
+		int n_item = ( int )g_nRec_Item_Gun;		ES2.Save<int>( n_item, ( string )XML_DB.g_lis_BaseValue_S[1].sValue );
+		n_item = ( int )g_nRec_Item_Speed;			ES2.Save<int>( n_item, ( string )XML_DB.g_lis_BaseValue_S[2].sValue );
+		n_item = ( int )g_nRec_Item_Missile;		ES2.Save<int>( n_item, ( string )XML_DB.g_lis_BaseValue_S[3].sValue );
+		n_item = ( int )g_nRec_Item_Mine;			ES2.Save<int>( n_item, ( string )XML_DB.g_lis_BaseValue_S[4].sValue );
+		
+		ES2.Save<int>( g_n_daily_reward_speed,		( string )XML_DB.g_lis_BaseValue_S[64].sValue );
+		ES2.Save<int>( g_n_daily_reward_mine,		( string )XML_DB.g_lis_BaseValue_S[65].sValue );
+		ES2.Save<int>( g_n_daily_reward_gun,		( string )XML_DB.g_lis_BaseValue_S[66].sValue );
+		ES2.Save<int>( g_n_daily_reward_missile,	( string )XML_DB.g_lis_BaseValue_S[67].sValue );
+		ES2.Save<long>( g_nLastTime_DailyReward,	( string )XML_DB.g_lis_BaseValue_S[68].sValue );
+		
+		button88_ClickUp( button88 );
 	}
 	
 	/// <summary>
