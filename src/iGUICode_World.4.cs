@@ -589,6 +589,7 @@ public partial class iGUICode_World : MonoBehaviour
                 break;
 
             case 3:
+                g_str_Lang = XML_DB.g_str_Lang;
                 Language_Update();
                 Update_IGUI_ITEMS();
                 label124.setEnabled(false);
