@@ -952,6 +952,7 @@ public partial class iGUICode_World : MonoBehaviour {
 	{
 		g_nSet_SW_Snd++;
 		if(g_nSet_SW_Snd>1){g_nSet_SW_Snd=0;}
+		XML_DB.g_nSet_SW_Snd = g_nSet_SW_Snd;
 		
 		setup_message_sound_update();
 		
