@@ -133,7 +133,7 @@ public partial class iGUICode_World : MonoBehaviour {
 					g_nRec_Daily_Score_Career += n_temp_RankBattle_S;
 					label3.label.text = g_nRec_Acc_Score_Career.ToString();
 					check_Daily_Time_Start();
-					label52.label.text = g_nRec_Acc_Score_Career.ToString();
+					label52.label.text = g_nRec_Daily_Score_Career.ToString();
 					//Rank Input UI
 					g_n_Rank_Input_Type = 6;
 					Update_Rank_Input_UI();
