@@ -14,14 +14,36 @@ public static class GameHost
 	const int CellW = 32, CellH = 24;
 	static int cell;
 
-	// A fresh engine with its saves under dataDir, in level 1 (the menu).
+	static Dictionary<FieldInfo, object> statics;
+
+	// A new start of the game, as a new process: a fresh engine, the game's statics back to their
+	// first values, saves under dataDir, in level 1 (the menu).
 	public static void Boot (string dataDir)
 	{
 		Engine.Reset ();
+		RestoreStatics ();
 		Application.persistentDataPath = dataDir;
 		Engine.LevelLoader = LoadLevel;
 		Application.LoadLevel (1);
 		Engine.LoadNow ();
+	}
+
+	static void RestoreStatics ()
+	{
+		IEnumerable<FieldInfo> fields = typeof (XML_DB).Assembly.GetTypes ().Concat (typeof (Engine).Assembly.GetTypes ())
+			.Where (t => !t.IsGenericTypeDefinition && t.Namespace != "UnityEngine")
+			.SelectMany (t => t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			.Where (f => !f.IsLiteral && !f.IsInitOnly);
+		if (statics == null) {
+			statics = fields.ToDictionary (f => f, f => f.GetValue (null));
+			return;
+		}
+		foreach (KeyValuePair<FieldInfo, object> kv in statics) {
+			object v = kv.Value;
+			// A collection made by an initializer starts empty again.
+			if (v is System.Collections.IList) v = Activator.CreateInstance (v.GetType ());
+			kv.Key.SetValue (null, v);
+		}
 	}
 
 	public static void LoadLevel (int n)

@@ -5,11 +5,11 @@ using Xunit;
 // Garage, shop, tracks and race start (M6-M13), driven through the host as a user would.
 public class GarageTests : Play
 {
-	// The menu up with the first-run language dialog closed.
+	// The menu up with the first-run language dialog and the daily reward (5 nitro, 100 ammo, 5 rockets, 5 mines) closed.
 	void Menu ()
 	{
 		Boot ();
-		Run ("click image43", "click button61");
+		Run ("click image43", "click button61", "frames 2", "click button87");
 	}
 
 	// What the ad service reports after the user clicked an interstitial and came back 10 s later.
@@ -165,17 +165,17 @@ public class GarageTests : Play
 		Assert.Equal ("6", Text ("label13"));
 		Assert.Equal ("600", Text ("label14"));
 		Run ("click button54");
-		Assert.Equal ("6", Text ("label8"));
+		Assert.Equal ("11", Text ("label8"));
 		Assert.Equal (8888 - 600, Money);
 		Run ("click button53", "click button55");
 		Assert.False (On ("container10"));
-		Assert.Equal ("0", Text ("label11"));
+		Assert.Equal ("5", Text ("label11"));
 		Assert.Equal (8288, Money);
 		Assert.Empty (Engine.Errors);
 
 		Boot ();
 		Run ("click button4");
-		Assert.Equal ("6", Text ("label8"));
+		Assert.Equal ("11", Text ("label8"));
 		Assert.Equal (8288, Money);
 	}
 

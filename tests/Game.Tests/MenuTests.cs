@@ -9,14 +9,6 @@ public class MenuTests : Play
 {
 	static readonly string[] Screens = { "container2", "container3", "container5", "container6", "container7", "container9", "container15", "container20", "container34" };
 
-	// The game's statics outlive a Boot (as in Unity across levels): start each test as a new process would.
-	public MenuTests ()
-	{
-		XML_DB.g_b_req_lang_sel = true;
-		XML_DB.g_str_Lang = "ENG";
-		XML_DB.g_nSet_SW_Snd = 1;
-	}
-
 	// Boots, picks English in the first-run language dialog and closes the daily reward panel.
 	void BootToHome ()
 	{
