@@ -1,7 +1,7 @@
 using UnityEngine;
 using iGUI;
 
-// The multiplayer lobby's screen; the menu shows its root when the player opens multiplayer.
+// The multiplayer lobby's screen; its root starts hidden and the menu shows it when the player opens multiplayer.
 public class iGUICode_ggs : MonoBehaviour
 {
 	public static iGUIRoot root2;
@@ -11,5 +11,6 @@ public class iGUICode_ggs : MonoBehaviour
 	void Awake ()
 	{
 		root2 = root;
+		root.setEnabled (false);
 	}
 }
