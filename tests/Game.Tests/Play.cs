@@ -18,6 +18,14 @@ public abstract class Play : IDisposable
 		Frames (frames);
 	}
 
+	// The game-server stand-in on the port GameBase.bytes names.
+	protected static GameServerStub.GameServer Server ()
+	{
+		GameServerStub.GameServer server = new GameServerStub.GameServer (18080);
+		server.Start ();
+		return server;
+	}
+
 	protected void Frames (int n) { GameHost.Run ("frames " + n); }
 
 	protected string Run (params string[] lines)

@@ -7,26 +7,8 @@ using UnityEngine;
 using Xunit;
 
 // Record upload, ranking and the start-up check against the game-server stand-in on 127.0.0.1:18080.
-public class ServerTests : Play, IDisposable
+public class ServerTests : Play
 {
-	// The game's statics outlive a Boot (as in Unity across levels): start as a new process would, and leave it so.
-	public ServerTests () { XML_DB.g_b_req_lang_sel = true; }
-
-	public new void Dispose ()
-	{
-		XML_DB.g_b_req_lang_sel = true;
-		base.Dispose ();
-	}
-
-	// Port 18080 is fixed by GameBase.bytes; another test run on this machine may hold it for a moment.
-	static GameServer Server ()
-	{
-		for (int i = 0; ; i++) {
-			GameServer s = new GameServer (18080);
-			try { s.Start (); return s; } catch (System.Net.HttpListenerException) when (i < 60) { System.Threading.Thread.Sleep (500); }
-		}
-	}
-
 	// An arcade race ended as the race screen leaves it (button3: score, flag 86, mode), then the menu starts again.
 	void BackFromRace (int score)
 	{

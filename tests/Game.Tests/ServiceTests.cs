@@ -17,37 +17,13 @@ public class ServiceTests : Play, IDisposable
 	{
 		Console.SetOut (said);
 		Engine.Log = said;
-		SmartAdListener.g_b_receiveinterstitialAd = false;
-		SmartAdListener.g_nAdmob_Click = SmartAdListener.g_nAdmob_InterAdvClick = 0;
-		SmartIAPListener.g_n_complete = 0;
-		SmartIAPListener.g_itm_sku = "";
-		FacebookSNSListener.g_n_storypost = FacebookSNSListener.g_n_loginFail = FacebookSNSListener.g_n_UserInfoArrived = 0;
-		work_ggs.g_Result_Score_Got = work_ggs.g_n_Stage_Game = 0;
-		XML_DB.g_b_req_lang_sel = true;
 	}
 
 	public new void Dispose ()
 	{
 		Console.SetOut (stdout);
 		Engine.Log = log;
-		XML_DB.g_b_req_lang_sel = true; // as a new start of the game finds it, for the next test
 		base.Dispose ();
-	}
-
-	// The game's web server stand-in on the port GameBase.bytes names (waits while another run holds it).
-	static GameServer Server ()
-	{
-		for (int i = 0; ; i++) {
-			GameServer server = new GameServer (18080);
-			try {
-				server.Start ();
-				return server;
-			} catch (System.Net.HttpListenerException) {
-				server.Dispose ();
-				if (i == 60) throw;
-				System.Threading.Thread.Sleep (1000);
-			}
-		}
 	}
 
 	static long Now { get { return DateTime.Now.Ticks / 10000000; } }
@@ -222,9 +198,11 @@ public class ServiceTests : Play, IDisposable
 			// its prize in work_ggs; the menu starts again.
 			ES2.Save<int> (6000, S (248));
 			ES2.Save<int> (9000, S (249));
+			Application.LoadLevel (1);
+			Frames (1);
 			work_ggs.g_Result_Score_Got = 6000;
 			work_ggs.g_n_Stage_Game = 5;
-			Boot ();
+			Frames (200);
 			Assert.True (On ("container19"));
 			Assert.Equal (0, work_ggs.g_Result_Score_Got);
 			Assert.Equal ("6000", Text ("label2"));
