@@ -41,6 +41,11 @@ public static class GameHost
 		} else {
 			Screen ("gDat_Battle", typeof (gDat_Battle));
 			Screen ("iGUICode_Scence0", typeof (iGUICode_Scence0));
+			// As the race scene is laid out: the result, pause, multiplayer and room-closed panels, the
+			// countdown signs, the next-race and reposition buttons, the photos, the unlock and share
+			// notices and the nitro cool-down bar start hidden.
+			foreach (string hidden in "container2 container3 container5 container6 image11 image12 button19 button5 image33 image34 label22 label23 progressBar2".Split (' '))
+				Element (hidden).enabled = false;
 			GameObject cam = new GameObject ("Main Camera");
 			cam.tag = "MainCamera";
 			cam.AddComponent<Camera> ();

@@ -975,9 +975,9 @@ public class iGUICode_Scence0 : MonoBehaviour
 
 		void Create_Cars ()
 		{	
-				// Only modes 1 and 2 get past this guard, so the mode 10 and mode 3 counts below
-				// never apply here. Multiplayer cars come from Create_Cars_Mode10.
-				if (g_nGameMode != 1 && g_nGameMode != 2)
+				// Only modes 1, 2 and 3 get past this guard, so the mode 10 count below never
+				// applies here. Multiplayer cars come from Create_Cars_Mode10.
+				if (g_nGameMode != 1 && g_nGameMode != 2 && g_nGameMode != 3)
 						return;
 				int nSceneID = gDat_Battle.g_s_nSceneID;
 				int nSel, _nCarCount;
@@ -2139,6 +2139,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 												}
 										}
 		
+										_CarKit = gobjs_Car [0].GetComponent<CarAI_CKIT> ();
 										g_nRec_Item_Gun = _CarKit.g_nItem_Gun;
 										g_nRec_Item_Speed = _CarKit.g_nItem_Speed;
 										g_nRec_Item_Missile = _CarKit.g_nItem_Missile;

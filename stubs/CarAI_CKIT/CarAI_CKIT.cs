@@ -1,8 +1,10 @@
 // Stand-in for the vehicle kit (car physics and driving AI), whose real work is the engine's physics.
 // Cars move along the track's way points (the objects SB_000, SB_001, ...) by simple kinematics:
-// throttle and brake (codes 8/9, 6/7) and steering (0, 1, -1) for the player, a steady speed for rivals
-// (nSpeed, g_f_CPU_Car_Speed_T2); laps come from the distance run, and g_bRun goes false once
-// g_nRace_TotalCircle laps are done. Items are spent by codes 2/3/4 (gun, missile, mine) and 5 (nitro, with a cool-down).
+// throttle and brake (codes 8/9, 6/7, or the keys W and S held, as the kit reads the keyboard itself)
+// and steering (0, 1, -1) for the player, a steady speed for rivals
+// (nSpeed, g_f_CPU_Car_Speed_T2); a car waits on the grid until RunStart (run stage 1), laps come from the
+// distance run, and g_bRun (true while the car is in the race) goes false once g_nRace_TotalCircle laps
+// are done. Items are spent by codes 2/3/4 (gun, missile, mine) and 5 (nitro, with a cool-down).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -29,7 +31,7 @@ public class CarAI_CKIT : MonoBehaviour
 	public int g_nCircle = 1;
 	public float g_fCircleTime;
 	public float g_faccRaceTime;
-	public bool g_bRun;
+	public bool g_bRun = true;
 	public int g_nRunStage;
 	public bool g_bReqUIUpdate;
 	public bool g_b_WrongDir;
@@ -126,15 +128,15 @@ public class CarAI_CKIT : MonoBehaviour
 	{
 		float dt = Time.deltaTime;
 		UpdateTurbo (dt);
-		if (!g_bRun || rigidbody == null) {
+		if (!g_bRun || g_nRunStage != 1 || rigidbody == null) {
 			if (rigidbody != null) rigidbody.velocity = Vector3.zero;
 			return;
 		}
 		g_fCircleTime += dt;
 		float top = nSpeed / 3.6f * (g_b_SpeedUp ? BoostShare : 1f);
 		if (g_bPlayerControl) {
-			if (brake) speed -= BrakeDecel * dt;
-			else if (throttle || g_b_SpeedUp) speed += Accel * dt;
+			if (brake || Input.GetKey (KeyCode.S)) speed -= BrakeDecel * dt;
+			else if (throttle || Input.GetKey (KeyCode.W) || g_b_SpeedUp) speed += Accel * dt;
 			else speed -= Coast * dt;
 		} else {
 			top *= RivalShare * g_f_CPU_Car_Speed_T2;
