@@ -14,8 +14,6 @@ public abstract class Play : IDisposable
 
 	protected void Boot (int frames = 200)
 	{
-		// As on a fresh start of the program (statics outlive a test): the language is asked until one is saved.
-		XML_DB.g_b_req_lang_sel = true;
 		GameHost.Boot (Data);
 		Frames (frames);
 	}

@@ -18,12 +18,12 @@ public class RaceTests : Play
 	static int Cars { get { return Field<int> (Race, "g_nTotalCar"); } }
 	static int Saved (string key) { return ES2.Load<int> ("FWHD.DAT?tag=" + key); }
 
-	// Menu in the chosen language, then the mode's path to the race; the level is loaded and set up.
-	void StartRace (string[] mode, string flag = "image43", params string[] before)
+	// Menu in the chosen language, the daily reward (5 nitro, 100 gun, 5 missile, 5 mine) taken, then the
+	// mode's path to the race; the level is loaded and set up.
+	void StartRace (string[] mode, string flag = "image43")
 	{
 		Boot ();
-		Run ("click " + flag, "click button61");
-		Run (before);
+		Run ("click " + flag, "click button61", "frames 2", "click button87");
 		Run (mode);
 		Frames (30);
 		Assert.Equal (2, Application.loadedLevel);
@@ -55,7 +55,7 @@ public class RaceTests : Play
 		Assert.Equal ("ラップ", Text ("label9"));
 		Assert.Equal ("再開", Text ("button6"));
 		Assert.Equal (1, Field<int> (Race, "g_nGameMode"));
-		Assert.Equal ("0", Text ("button11"));
+		Assert.Equal ("100", Text ("button11"));
 		Assert.Equal (Saved<int> (223), Car ().g_n_CS1_Engine);
 		Assert.Equal (4, Cars);
 		for (int n = 0; n < Cars; n++) {
@@ -109,9 +109,7 @@ public class RaceTests : Play
 	[Fact]
 	public void Items_NitroGunMissileMine_CountsFallAndShow ()
 	{
-		// A pack of each item from the menu's shop: nitro 5, gun 100, missile 5, mine 5.
-		StartRace (Battle, "image43", "click button4", "click button50", "click button54", "click button51", "click button54",
-			"click button52", "click button54", "click button53", "click button54", "click button33");
+		StartRace (Battle);
 		Assert.Equal (new[] { "100", "5", "5" }, new[] { Text ("button11"), Text ("button12"), Text ("button13") });
 		Go ();
 		Run ("down button11", "down button12", "down button12", "down button13", "frames 10");
@@ -253,7 +251,7 @@ public class RaceTests : Play
 		Assert.Equal (0, Saved ("SL1"));
 		Assert.True (On ("label22"));
 		// The player's items, not the last rival's placeholders (1000/100/100/100).
-		Assert.Equal (new[] { 0, 0, 0, 0 }, new[] { Saved<int> (1), Saved<int> (2), Saved<int> (3), Saved<int> (4) });
+		Assert.Equal (new[] { 100, 5, 5, 5 }, new[] { Saved<int> (1), Saved<int> (2), Saved<int> (3), Saved<int> (4) });
 	}
 
 	[Fact]
