@@ -152,27 +152,11 @@ namespace GameServerStub
 		static int Int(IDictionary<string, string> f, string key) { int n; return TryInt(f, key, out n) ? n : 0; }
 		static bool TryInt(IDictionary<string, string> f, string key, out int n) { return int.TryParse(Get(f, key).Trim(), out n); }
 
-		// Form fields of the query string and the body (x-www-form-urlencoded, or multipart/form-data).
+		// Form fields of the body (x-www-form-urlencoded, as WWWForm posts them).
 		static Dictionary<string, string> ReadForm(HttpListenerRequest req)
 		{
 			var f = new Dictionary<string, string>();
-			string body;
-			using (var reader = new StreamReader(req.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
-			string type = req.ContentType ?? "";
-			int b = type.IndexOf("boundary=", StringComparison.OrdinalIgnoreCase);
-			if (type.StartsWith("multipart/form-data", StringComparison.OrdinalIgnoreCase) && b >= 0)
-			{
-				foreach (string part in body.Split(new[] { "--" + type.Substring(b + 9).Trim('"') }, StringSplitOptions.None))
-				{
-					int head = part.IndexOf("\r\n\r\n"), n = part.IndexOf("name=\"");
-					if (head < 0 || n < 0 || n > head) continue;
-					string name = part.Substring(n + 6, part.IndexOf('"', n + 6) - n - 6);
-					string value = part.Substring(head + 4);
-					f[name] = value.EndsWith("\r\n") ? value.Substring(0, value.Length - 2) : value;
-				}
-			}
-			else AddEncoded(f, body);
-			AddEncoded(f, req.Url.Query.TrimStart('?'));
+			using (var reader = new StreamReader(req.InputStream, Encoding.UTF8)) AddEncoded(f, reader.ReadToEnd());
 			return f;
 		}
 
