@@ -15,7 +15,7 @@ public class camfollow : MonoBehaviour
 			return;
 		}
 		transform.position = target.position - target.forward * distance + Vector3.up * height;
-		transform.LookAt (target);
+		transform.LookAt (target.position);
 		Camera cam = GetComponent<Camera> ();
 		if (cam != null) {
 			cam.fieldOfView = CamFOV;

@@ -167,25 +167,19 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
 	}
-	public class WaitForEndOfFrame : YieldInstruction { }
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1f : 0.9f; } }
-		public bool allowSceneActivation = true;
 	}
 
 	public static class Time
 	{
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return timeScale / 30f; } }
-		public static float unscaledDeltaTime { get { return 1f / 30f; } }
-		public static float fixedDeltaTime = 0.02f;
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
-		internal static void Advance () { time += deltaTime; realtimeSinceStartup += 1f / 30f; frameCount++; }
-		internal static void Reset () { timeScale = 1f; time = 0; realtimeSinceStartup = 0; frameCount = 0; }
+		internal static void Advance () { time += deltaTime; }
+		internal static void Reset () { timeScale = 1f; time = 0; }
 	}
 
 	public enum KeyCode
@@ -208,16 +202,10 @@ namespace UnityEngine
 	{
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode> (), down = new HashSet<KeyCode> (), up = new HashSet<KeyCode> ();
 		static readonly List<Touch> touchList = new List<Touch> ();
-		public static Vector3 mousePosition;
 		public static bool GetKey (KeyCode k) { return held.Contains (k); }
 		public static bool GetKeyDown (KeyCode k) { return down.Contains (k); }
 		public static bool GetKeyUp (KeyCode k) { return up.Contains (k); }
-		public static bool GetMouseButton (int b) { return touchList.Count > 0 && b == 0; }
-		public static bool GetMouseButtonDown (int b) { return touchList.Any (t => t.phase == TouchPhase.Began) && b == 0; }
-		public static bool GetMouseButtonUp (int b) { return touchList.Any (t => t.phase == TouchPhase.Ended) && b == 0; }
 		public static Touch[] touches { get { return touchList.ToArray (); } }
-		public static int touchCount { get { return touchList.Count; } }
-		public static Touch GetTouch (int i) { return touchList [i]; }
 
 		// Host side: typed keys and touches.
 		public static void PressKey (KeyCode k) { if (held.Add (k)) down.Add (k); }
@@ -231,7 +219,6 @@ namespace UnityEngine
 			t.phase = TouchPhase.Began;
 			t.tapCount = 1;
 			touchList.Add (t);
-			mousePosition = pos;
 		}
 		public static void EndTouches ()
 		{
@@ -248,13 +235,11 @@ namespace UnityEngine
 	}
 
 	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
-	public enum ScreenOrientation { Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
 
 	public static class Screen
 	{
 		public static int width = 1280, height = 720;
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
-		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 	}
 
 	public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer, OSXPlayer, LinuxPlayer, WindowsEditor, OSXEditor }
@@ -326,14 +311,11 @@ namespace UnityEngine
 			}
 		}
 		public static string operatingSystem { get { return Environment.OSVersion.ToString (); } }
-		public static string deviceModel { get { return "host"; } }
 	}
 
 	public static class Debug
 	{
 		public static void Log (object message) { Engine.Log.WriteLine (message); }
-		public static void LogWarning (object message) { Engine.Log.WriteLine (message); }
-		public static void LogError (object message) { Engine.Log.WriteLine (message); }
 	}
 
 	public static class Resources
@@ -356,7 +338,6 @@ namespace UnityEngine
 			t.text = File.ReadAllText (file);
 			return t;
 		}
-		public static T Load<T> (string path) where T : Object { return Load (path, typeof (T)) as T; }
 	}
 
 	public class WWWForm
@@ -393,10 +374,8 @@ namespace UnityEngine
 			catch (AggregateException e) { error = e.InnerException.Message; body = new byte[0]; }
 		}
 		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
 		public string text { get { Finish (); return System.Text.Encoding.UTF8.GetString (body); } }
 		public byte[] bytes { get { Finish (); return body; } }
-		public Texture2D texture { get { Texture2D t = new Texture2D (4, 4); t.LoadImage (bytes); return t; } }
 		public void LoadImageIntoTexture (Texture2D tex) { tex.LoadImage (bytes); }
 		public void Dispose () { }
 	}
@@ -419,18 +398,15 @@ namespace UnityEngine
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public class GUIStyleState { public Texture2D background; public Color textColor = Color.white; }
+	public class GUIStyleState { public Texture2D background; }
 	public class GUIStyle
 	{
-		public GUIStyleState normal = new GUIStyleState (), onNormal = new GUIStyleState (), hover = new GUIStyleState (), onHover = new GUIStyleState (), active = new GUIStyleState ();
+		public GUIStyleState normal = new GUIStyleState (), onNormal = new GUIStyleState (), onHover = new GUIStyleState ();
 		public TextAnchor alignment;
-		public int fontSize;
 	}
 	public class GUIContent
 	{
 		public string text = "";
 		public Texture image;
-		public GUIContent () { }
-		public GUIContent (string text) { this.text = text; }
 	}
 }

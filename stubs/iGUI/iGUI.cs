@@ -55,7 +55,6 @@ namespace iGUI
 			items.Add (e);
 			return e;
 		}
-		public void addChild (iGUIElement e) { e.container = this; items.Add (e); }
 	}
 
 	public class iGUIRoot : iGUIElement
@@ -63,7 +62,6 @@ namespace iGUI
 		public bool dynamicFontResizing;
 	}
 	public class iGUIContainer : iGUIElement { }
-	public class iGUIPanel : iGUIContainer { }
 	public class iGUIButton : iGUIElement { }
 	public class iGUILabel : iGUIElement { }
 	public class iGUIImage : iGUIElement
