@@ -367,6 +367,7 @@ namespace UnityEngine
 	}
 
 	// Real HTTP through the framework's HttpClient; text is empty when the server can't be reached.
+	// Only this machine (127.0.0.1, localhost) is reached: any other host is refused as unreachable.
 	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds (10) };
@@ -382,6 +383,11 @@ namespace UnityEngine
 		}
 		async Task<byte[]> Send (string url, WWWForm form)
 		{
+			Uri u;
+			if (!Uri.TryCreate (url, UriKind.Absolute, out u) || (u.Host != "127.0.0.1" && u.Host != "localhost")) {
+				Console.WriteLine ("[WWW] " + url + ": refused, not this machine");
+				throw new HttpRequestException ("unreachable: " + url);
+			}
 			HttpResponseMessage r = form == null ? await client.GetAsync (url)
 				: await client.PostAsync (url, new FormUrlEncodedContent (form.fields));
 			r.EnsureSuccessStatusCode ();
