@@ -3143,6 +3143,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 								StartCoroutine (Load_Facebook_Image (_fbid));
 						} else {
 								g_n_Show_FB_Profile_Pic = 2;
+								g_n_FB_wait_login_count = 0;
 								FacebookSNS.Instance ().Login ();
 						}
 				} else {
