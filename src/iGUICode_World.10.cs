@@ -164,10 +164,10 @@ public partial class iGUICode_World : MonoBehaviour {
 		g_nRec_Item_Missile	+= g_n_daily_reward_missile;
 		g_nRec_Item_Mine	+= g_n_daily_reward_mine;
 		
-		int n_item = ( int )g_nRec_Item_Gun;		ES2.Save<int>( n_item, ( string )XML_DB.g_lis_BaseValue_S[1].sValue );
-		n_item = ( int )g_nRec_Item_Speed;			ES2.Save<int>( n_item, ( string )XML_DB.g_lis_BaseValue_S[2].sValue );
-		n_item = ( int )g_nRec_Item_Missile;		ES2.Save<int>( n_item, ( string )XML_DB.g_lis_BaseValue_S[3].sValue );
-		n_item = ( int )g_nRec_Item_Mine;			ES2.Save<int>( n_item, ( string )XML_DB.g_lis_BaseValue_S[4].sValue );
+		ES2.Save<int>( ( int )g_nRec_Item_Gun,		( string )XML_DB.g_lis_BaseValue_S[1].sValue );
+		ES2.Save<int>( ( int )g_nRec_Item_Speed,	( string )XML_DB.g_lis_BaseValue_S[2].sValue );
+		ES2.Save<int>( ( int )g_nRec_Item_Missile,	( string )XML_DB.g_lis_BaseValue_S[3].sValue );
+		ES2.Save<int>( ( int )g_nRec_Item_Mine,		( string )XML_DB.g_lis_BaseValue_S[4].sValue );
 		
 		ES2.Save<int>( g_n_daily_reward_speed,		( string )XML_DB.g_lis_BaseValue_S[64].sValue );
 		ES2.Save<int>( g_n_daily_reward_mine,		( string )XML_DB.g_lis_BaseValue_S[65].sValue );
