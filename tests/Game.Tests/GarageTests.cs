@@ -5,13 +5,6 @@ using Xunit;
 // Garage, shop, tracks and race start (M6-M13), driven through the host as a user would.
 public class GarageTests : Play
 {
-	// The menu up with the first-run language dialog and the daily reward (5 nitro, 100 ammo, 5 rockets, 5 mines) closed.
-	void Menu ()
-	{
-		Boot ();
-		Run ("click image43", "click button61", "frames 2", "click button87");
-	}
-
 	// What the ad service reports after the user clicked an interstitial and came back 10 s later.
 	void AdClick ()
 	{
@@ -31,7 +24,7 @@ public class GarageTests : Play
 	[Fact]
 	public void ChooseCar_ShowsNameAndLock_RefusesLockedCar_SavesChoice ()
 	{
-		Menu ();
+		Home ();
 		Run ("click button5");
 		Assert.Equal ("1. Dust Runner", Text ("label47"));
 		Run ("swipe 180");
@@ -52,7 +45,7 @@ public class GarageTests : Play
 	[Fact]
 	public void BuyCar_WithCoinsOrCoinsAndClicks_UnlocksAndSaves_AndSurvivesRestart ()
 	{
-		Menu ();
+		Home ();
 		AdClick ();
 		AdClick ();
 		Assert.Equal (48888, Money);
@@ -88,7 +81,7 @@ public class GarageTests : Play
 	[Fact]
 	public void PaintCar_PreviewsAndBuysColour_TakesCoinsAndClicks_AndSurvivesRestart ()
 	{
-		Menu ();
+		Home ();
 		carSkin skin = GameObject.FindWithTag ("car0").GetComponent<carSkin> ();
 		Run ("click button5", "click button74");
 		Assert.True (On ("container33"));
@@ -117,7 +110,7 @@ public class GarageTests : Play
 	[Fact]
 	public void UpgradeParts_AllSixBoughtAndSaved_EquipsOwnedLevel_RefusesLevelOfLockedCar ()
 	{
-		Menu ();
+		Home ();
 		AdClick ();
 		Run ("click button5", "click button74", "click button91", "click button100");
 		Assert.Contains ("$1000 & ADc: 5", E ("button111").label.text);
@@ -160,7 +153,7 @@ public class GarageTests : Play
 	[Fact]
 	public void ShopItems_BuyRaisesCountTakesCoins_CancelChangesNothing_AndSurvivesRestart ()
 	{
-		Menu ();
+		Home ();
 		Run ("click button4", "click image66", "click image94", "click image94", "click image93");
 		Assert.Equal ("6", Text ("label13"));
 		Assert.Equal ("600", Text ("label14"));
@@ -182,7 +175,7 @@ public class GarageTests : Play
 	[Fact]
 	public void ChooseTrack_ShowsMapPrizesAndLock_RefusesLockedTrack ()
 	{
-		Menu ();
+		Home ();
 		Run ("click button98", "click button13");
 		Assert.True (On ("container11"));
 		Assert.Equal ("1000$", Text ("label23"));
@@ -204,7 +197,7 @@ public class GarageTests : Play
 	[Fact]
 	public void UnlockTrack_TakesCoinsOrClicks_UnlocksAndSaves_AndSurvivesRestart ()
 	{
-		Menu ();
+		Home ();
 		AdClick ();
 		Run ("click button98", "click button13", "click image109");
 		Assert.Equal ("", Run ("click button69"));
@@ -229,7 +222,7 @@ public class GarageTests : Play
 	public void StartRace_EachModeSavesChoices_AndAsksForLevelTrackPlus2 ()
 	{
 		// Battle: a random unlocked car and track (only car 0 and track 0 are unlocked).
-		Menu ();
+		Home ();
 		Run ("click button98", "click button12");
 		Assert.Equal (1, Saved<int> (108));
 		Assert.Equal (0, Saved<int> (103));
@@ -239,7 +232,7 @@ public class GarageTests : Play
 		Assert.Equal (2, Application.loadedLevel);
 
 		// Time: chosen track 1 (bought) with engine level 2 on car 0.
-		Menu ();
+		Home ();
 		Run ("click button5", "click button74", "click button91", "click button100", "click button110", "click button94", "click button30");
 		Run ("click button98", "click button13", "click image109", "click button68", "click image188", "click button16", "click button29");
 		Assert.Equal (2, Saved<int> (108));
@@ -252,7 +245,7 @@ public class GarageTests : Play
 		Assert.Equal (3, Application.loadedLevel);
 
 		// Career: starts on track 0.
-		Menu ();
+		Home ();
 		Run ("click button98", "click button14", "click button2", "click button29");
 		Assert.Equal (3, Saved<int> (108));
 		Assert.Equal (0, Saved<int> (104));
@@ -264,7 +257,7 @@ public class GarageTests : Play
 	[Fact]
 	public void TooFewCoinsOrClicks_CarTrackColourPartAndItemAreRefused ()
 	{
-		Menu ();
+		Home ();
 		Run ("click button98", "click button13", "click image109", "click button68", "click image188");
 		Assert.Equal (3888, Money);
 		// Track 2 costs 12000.

@@ -12,8 +12,8 @@ public class MenuTests : Play
 	// Boots, picks English in the first-run language dialog and closes the daily reward panel.
 	void BootToHome ()
 	{
-		Boot ();
-		Run ("click image43", "click button61", "frames 2", "click button87", "frames 2");
+		Home ();
+		Frames (2);
 	}
 
 	static void OnlyScreen (string container)

@@ -10,7 +10,16 @@ using Xunit;
 // Boots the host on a fresh save folder and drives it with typed commands, as a user would.
 public abstract class Play : IDisposable
 {
+	// What the stand-ins and the game printed.
+	protected readonly StringWriter said = new StringWriter ();
+	readonly TextWriter stdout = Console.Out, log = Engine.Log;
 	protected readonly string Data = Path.Combine (Path.GetTempPath (), "game-test-" + Guid.NewGuid ().ToString ("N"));
+
+	protected Play ()
+	{
+		Console.SetOut (said);
+		Engine.Log = said;
+	}
 
 	protected void Boot (int frames = 200)
 	{
@@ -24,6 +33,13 @@ public abstract class Play : IDisposable
 		GameServerStub.GameServer server = new GameServerStub.GameServer (18080);
 		server.Start ();
 		return server;
+	}
+
+	// The menu in English, with the daily reward (5 nitro, 100 gun, 5 missile, 5 mine) taken.
+	protected void Home ()
+	{
+		Boot ();
+		Run ("click image43", "click button61", "frames 2", "click button87");
 	}
 
 	protected void Frames (int n) { GameHost.Run ("frames " + n); }
@@ -54,6 +70,8 @@ public abstract class Play : IDisposable
 
 	public void Dispose ()
 	{
+		Console.SetOut (stdout);
+		Engine.Log = log;
 		Engine.Reset ();
 		try { Directory.Delete (Data, true); } catch (IOException) { }
 	}

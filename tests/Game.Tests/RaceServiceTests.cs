@@ -9,39 +9,16 @@ using Xunit;
 // The race screen's jobs through outside services: Facebook (share the result picture, the profile
 // picture) and Google Play (the multiplayer race, mode 10). The stand-ins never report success; each
 // test sets the listener flag or the glue's state as the service would, and checks what the game made of it.
-public class RaceServiceTests : Play, IDisposable
+public class RaceServiceTests : Play
 {
-	readonly TextWriter stdout = Console.Out, log = Engine.Log;
-	readonly StringWriter said = new StringWriter ();
-
-	public RaceServiceTests ()
-	{
-		Console.SetOut (said);
-		Engine.Log = said;
-	}
-
-	public new void Dispose ()
-	{
-		Console.SetOut (stdout);
-		Engine.Log = log;
-		base.Dispose ();
-	}
-
 	static iGUICode_Scence0 Race { get { return GameHost.Find<iGUICode_Scence0> (); } }
 	static CarAI_CKIT Car (int n) { return Field<GameObject[]> (Race, "gobjs_Car") [n].GetComponent<CarAI_CKIT> (); }
 	int Said (string what) { return said.ToString ().Split ('\n').Count (l => l.Contains (what)); }
 
-	// English menu, the daily reward taken.
-	void Menu ()
-	{
-		Boot ();
-		Run ("click image43", "click button61", "frames 2", "click button87");
-	}
-
 	// A battle race from the menu, driven to its result.
 	void BattleResult ()
 	{
-		Menu ();
+		Home ();
 		Run ("click button98", "click button12", "frames 160", "key W");
 		for (int i = 0; i < 400 && !On ("container2"); i++) Frames (10);
 		Run ("keyup W");
@@ -51,7 +28,7 @@ public class RaceServiceTests : Play, IDisposable
 	// As the lobby does after a room is joined: the members, mode 10 saved, the track's level loaded.
 	void MultiplayerRace (int host, params work_ggs.clsRoomMember[] members)
 	{
-		Menu ();
+		Home ();
 		work_ggs.g_lis_RoomMemeber.AddRange (members);
 		work_ggs.g_n_RoomHost = host;
 		ES2.Save<int> (10, S (108));

@@ -8,24 +8,8 @@ using Xunit;
 // The coin jobs that go through outside services (ads, purchases, Facebook, Google Play). The
 // stand-ins never report success; each test sets the listener flag as the service would, and
 // checks what the game's own code made of it.
-public class ServiceTests : Play, IDisposable
+public class ServiceTests : Play
 {
-	readonly TextWriter stdout = Console.Out, log = Engine.Log;
-	readonly StringWriter said = new StringWriter ();
-
-	public ServiceTests ()
-	{
-		Console.SetOut (said);
-		Engine.Log = said;
-	}
-
-	public new void Dispose ()
-	{
-		Console.SetOut (stdout);
-		Engine.Log = log;
-		base.Dispose ();
-	}
-
 	static long Now { get { return DateTime.Now.Ticks / 10000000; } }
 
 	// The player stayed away `seconds` after clicking an ad, as the ad service reports it.
