@@ -125,7 +125,7 @@ public static class GameHost
 
 	static IEnumerable<MonoBehaviour> Screens ()
 	{
-		return Engine.Scene.Where (g => !g.destroyed_ ()).SelectMany (g => g.GetComponents<MonoBehaviour> ()).Where (m => !(m is iGUIElement));
+		return Engine.Scene.ToList ().SelectMany (g => g.GetComponents<MonoBehaviour> ()).Where (m => !(m is iGUIElement));
 	}
 
 	public static iGUIElement Element (string name)
@@ -205,7 +205,7 @@ public static class GameHost
 	{
 		StringBuilder sb = new StringBuilder ();
 		sb.AppendLine ("level " + Application.loadedLevel);
-		List<iGUIElement> shown = Engine.Scene.Where (g => !g.destroyed_ () && g.activeInHierarchy)
+		List<iGUIElement> shown = Engine.Scene.Where (g => g.activeInHierarchy)
 			.SelectMany (g => g.GetComponents<iGUIElement> ()).Where (e => e.enabled).ToList ();
 		sb.AppendLine ("containers: " + string.Join (" ", shown.Where (e => e is iGUIContainer || e is iGUIRoot).Select (e => e.variableName)));
 		foreach (iGUIElement e in shown.Where (e => (e is iGUILabel || e is iGUIButton) && !string.IsNullOrEmpty (e.label.text)))
@@ -213,5 +213,4 @@ public static class GameHost
 		return sb.ToString ();
 	}
 
-	static bool destroyed_ (this GameObject g) { return g == null; }
 }

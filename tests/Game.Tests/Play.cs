@@ -42,6 +42,19 @@ public abstract class Play : IDisposable
 		Run ("click image43", "click button61", "frames 2", "click button87");
 	}
 
+	protected static iGUICode_Scence0 Race { get { return GameHost.Find<iGUICode_Scence0> (); } }
+	protected static CarAI_CKIT Car (int n = 0) { return Field<GameObject[]> (Race, "gobjs_Car") [n].GetComponent<CarAI_CKIT> (); }
+
+	// Drives the player's car, from lateFrames on, until the race's result shows.
+	protected void Finish (int lateFrames = 0)
+	{
+		Frames (lateFrames);
+		Run ("key W");
+		for (int i = 0; i < 400 && !On ("container2"); i++) Frames (10);
+		Run ("keyup W");
+		Assert.True (On ("container2"));
+	}
+
 	protected void Frames (int n) { GameHost.Run ("frames " + n); }
 
 	protected string Run (params string[] lines)

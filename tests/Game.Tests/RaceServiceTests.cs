@@ -11,18 +11,14 @@ using Xunit;
 // test sets the listener flag or the glue's state as the service would, and checks what the game made of it.
 public class RaceServiceTests : Play
 {
-	static iGUICode_Scence0 Race { get { return GameHost.Find<iGUICode_Scence0> (); } }
-	static CarAI_CKIT Car (int n) { return Field<GameObject[]> (Race, "gobjs_Car") [n].GetComponent<CarAI_CKIT> (); }
 	int Said (string what) { return said.ToString ().Split ('\n').Count (l => l.Contains (what)); }
 
 	// A battle race from the menu, driven to its result.
 	void BattleResult ()
 	{
 		Home ();
-		Run ("click button98", "click button12", "frames 160", "key W");
-		for (int i = 0; i < 400 && !On ("container2"); i++) Frames (10);
-		Run ("keyup W");
-		Assert.True (On ("container2"));
+		Run ("click button98", "click button12");
+		Finish (160);
 	}
 
 	// As the lobby does after a room is joined: the members, mode 10 saved, the track's level loaded.

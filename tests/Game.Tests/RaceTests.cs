@@ -13,8 +13,6 @@ public class RaceTests : Play
 	static readonly string[] Timed = { "click button98", "click button13", "click button16", "click button29" };
 	static readonly string[] Career = { "click button98", "click button14", "click button2", "click button29" };
 
-	static iGUICode_Scence0 Race { get { return GameHost.Find<iGUICode_Scence0> (); } }
-	static CarAI_CKIT Car (int n = 0) { return Field<GameObject[]> (Race, "gobjs_Car") [n].GetComponent<CarAI_CKIT> (); }
 	static int Cars { get { return Field<int> (Race, "g_nTotalCar"); } }
 	static int Saved (string key) { return ES2.Load<int> ("FWHD.DAT?tag=" + key); }
 
@@ -31,16 +29,6 @@ public class RaceTests : Play
 
 	// Up to the start signal (5 s after the level loaded).
 	static void Go () { GameHost.Run ("frames 130"); }
-
-	// Drives, from lateFrames on, until the result shows.
-	void Finish (int lateFrames = 0)
-	{
-		Frames (lateFrames);
-		Run ("key W");
-		for (int i = 0; i < 400 && !On ("container2"); i++) Frames (10);
-		Run ("keyup W");
-		Assert.True (On ("container2"));
-	}
 
 	static string Hash (int coins, int shares, int package)
 	{
