@@ -839,6 +839,8 @@ public class iGUICode_Scence0 : MonoBehaviour
 				g_fBattleStartCountDown = 0;
 				g_nBattleStart = 0;
 				g_nBattleStartCountDownStage = 0;
+				g_b_Monitor_Speed_Start = false;
+				g_n_CPU_CAR_Speed = -1;
 		}
 		
 		void Create_Cars_Mode10()
@@ -2190,9 +2192,10 @@ public class iGUICode_Scence0 : MonoBehaviour
 										label28.label.text = XML_Get_ITEM_Text ("label28", 3);
 										label28.setColor (_color);
 										// Finishing outside the top three in mode 3 clears the
-										// carried score in BaseValue 84.
+										// carried score, in BaseValue 84 and for Menu (button3).
 										if (g_nPlayer_Rank >= 4) {
 												ES2.Save<int> (0, XML_DB.g_lis_BaseValue_S [84].sValue);
+												g_nRec_Acc_Score_New = 0;
 										}
 										// Flag 214 is set only by a top-three finish on the last
 										// scene in mode 3.

@@ -671,6 +671,7 @@ public partial class iGUICode_World : MonoBehaviour {
 		if(_strFileUDID != _strDeviceUDID && bInvalidInput){
 			
 			DataReset();
+			g_strUDID = _strDeviceUDID;
 			DataSave();
 			print("invliad udid");
 			StartCoroutine(Post_DeviceFileUDID(_strFileUDID,_strDeviceUDID,_appVersion));

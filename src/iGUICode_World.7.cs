@@ -121,6 +121,10 @@ public partial class iGUICode_World : MonoBehaviour {
 
 		//Multi Platform Running
 		if (g_n_WordGUIStatus == 1){
+			// Only an arcade race and a completed career credit a score; any other return goes the zero-score way.
+			if (g_n_tmp_Acc_Score_Battle_New > 0 && ES2.Load<int>((string)XML_DB.g_lis_BaseValue_S[87].sValue) != 2 && ES2.Load<int>((string)XML_DB.g_lis_BaseValue_S[214].sValue) != 1){
+				g_n_tmp_Acc_Score_Battle_New = 0;
+			}
 			if (g_n_tmp_Acc_Score_Battle_New > 0){				
 				g_n_WordGUIStatus = 101;
 				ES2.Save<int>(g_n_WordGUIStatus,(string)XML_DB.g_lis_BaseValue_S[86].sValue);
@@ -353,6 +357,7 @@ public partial class iGUICode_World : MonoBehaviour {
 	public void button2_ClickUp(iGUIButton caller) {
 		g_nTrackSel = 0;
 		XML_DB.SndEffect_Play(0);
+		g_str_last_page = "track";
 		container34.setEnabled(false);
 		container7.setEnabled(true);
 		button29.setEnabled(true);
@@ -526,7 +531,7 @@ public partial class iGUICode_World : MonoBehaviour {
 			long now_seconds =  System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
 			long g_n_now_time = now_seconds + g_nSysTimeDelta;
 			long g_n_Next_SYS_Time = 86400 - (g_n_now_time % 86400);
-			int nHour = (int)g_n_Next_SYS_Time / 3600 - 8;
+			int nHour = ((int)g_n_Next_SYS_Time / 3600 - 8 + 24) % 24;
 			int nSec = (int)g_n_Next_SYS_Time % 3600;
 			int nMin = (int)nSec / 60;
 			nSec = (int)nSec % 60;

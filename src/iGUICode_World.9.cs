@@ -532,6 +532,7 @@ public partial class iGUICode_World : MonoBehaviour
         XML_DB.g_str_Lang = _strLang;
         Language_Update();
         Update_IGUI_ITEMS();
+        setup_message_sound_update();
 	}
 	public void image43_Click(iGUI.iGUIImage caller)
 	{

@@ -21,10 +21,10 @@ public class MenuTests : Play
 		foreach (string c in Screens) Assert.True (On (c) == (c == container), c + " should be " + (c == container ? "on" : "off"));
 	}
 
-	static string Table (string lang, string var)
+	static string Table (string lang, string var, string seq = "0")
 	{
 		string file = Path.Combine (Resources.Root, "xml", "Language_world_" + lang + ".xml");
-		return XDocument.Load (file).Root.Elements ("BTN").First (b => (string)b.Attribute ("Var") == var || (string)b.Attribute ("Name") == var && (string)b.Attribute ("SEQ") == "0").Attribute ("TEXT").Value;
+		return XDocument.Load (file).Root.Elements ("BTN").First (b => (string)b.Attribute ("Var") == var || (string)b.Attribute ("Name") == var && (string)b.Attribute ("SEQ") == seq).Attribute ("TEXT").Value;
 	}
 
 	[Fact]
@@ -80,6 +80,9 @@ public class MenuTests : Play
 		Run ("click button14", "click button2");
 		OnlyScreen ("container7");
 		Assert.True (On ("button29"));
+		// Back from the track page goes to the career page, also after the News page (button7) was opened.
+		Run ("click button28");
+		OnlyScreen ("container34");
 		Assert.Empty (Engine.Errors);
 	}
 
@@ -133,6 +136,7 @@ public class MenuTests : Play
 			Assert.Equal (1f, E (flag).opacity);
 			Assert.Equal (Table (lang, "button5"), Text ("button5"));
 			Assert.Equal (Table (lang, "button9"), Text ("button9"));
+			Assert.Equal (Table (lang, "button22", "1"), Text ("button22"));
 		}
 		Assert.NotEqual (Table ("ENG", "button5"), Table ("BIG5", "button5"));
 

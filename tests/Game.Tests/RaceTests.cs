@@ -207,6 +207,9 @@ public class RaceTests : Play
 		Assert.False (On ("container2"));
 		Assert.True (Car ().g_bRun);
 		Assert.Equal (0f, Car ().g_faccRaceTime);
+		// The won race's rival balancing is not kept: a late start is not helped before half the way points.
+		Run ("frames 220");
+		Assert.All (Enumerable.Range (1, Cars - 1), n => Assert.Equal (1f, Car (n).g_f_CPU_Car_Speed_T2));
 	}
 
 	[Fact]
@@ -278,7 +281,24 @@ public class RaceTests : Play
 		Run ("click button3", "frames 300");
 		Assert.Equal (1, Application.loadedLevel);
 		Assert.Equal (9888, Money);
+		// The career is not complete, so nothing is credited: the career page, not the record dialog.
+		Assert.False (On ("container19"));
+		Assert.True (On ("container34"));
 		Assert.Empty (Engine.Errors);
+	}
+
+	// Rule: a career race lost after a win clears the carried score, also for the menu.
+	[Fact]
+	public void CareerRace_LostAfterAWin_CarriesNoScoreToTheMenu ()
+	{
+		StartRace (Career);
+		Finish ();
+		Run ("click button5", "frames 30");
+		Finish (lateFrames: 400);
+		Assert.True (int.Parse (Text ("label6")) >= 4);
+		Run ("click button3", "frames 300");
+		Assert.Equal (0, Saved<int> (84));
+		Assert.True (On ("container34"));
 	}
 
 	[Fact]

@@ -128,9 +128,11 @@ public class ServerTests : Play
 	{
 		using (GameServer server = Server ()) {
 			server.Version = "2.0.0";
-			server.Clock = () => DateTimeOffset.UtcNow.ToUnixTimeSeconds () + 3600;
+			// 20:30 UTC: 3 h 30 min to the end of the UTC day; the server's day ends 8 hours earlier, so 19 h are left.
+			server.Clock = () => DateTimeOffset.UtcNow.ToUnixTimeSeconds () / 86400 * 86400 + 73800;
 			Boot ();
 			Assert.Contains ("2.0.0", Text ("label57"));
+			Assert.StartsWith ("Daily ranking: 19 \"", Text ("label50"));
 			long local = DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
 			Assert.InRange (server.Clock () - local - Saved<long> (35), -5, 5);
 			Assert.InRange (local - Saved<long> (36), 0, 60);
@@ -153,6 +155,10 @@ public class ServerTests : Play
 			Boot ();
 			Assert.Equal (0, Money);
 			Assert.Equal (0, Saved<int> (0));
+			// The reset's save carries this device's id, so the next start keeps what was won since.
+			ES2.Save<int> (600, S (0));
+			Boot ();
+			Assert.Equal (600, Money);
 			Assert.Empty (Engine.Errors);
 		}
 	}
