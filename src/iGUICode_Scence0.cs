@@ -2041,6 +2041,9 @@ public class iGUICode_Scence0 : MonoBehaviour
 				int n;
 				CarAI_CKIT _CarKit = gobjs_Car [0].GetComponent<CarAI_CKIT> ();
 				if (_CarKit.g_bRun == false && container2.enabled == false) {
+						if (g_nGameMode == 10) {
+								work_ggs.g_n_Battle_Finish = 1;
+						}
 						if (g_nGameMode == 1 || g_nGameMode == 2 || g_nGameMode == 3) {
 								container1.setEnabled (false);
 								container2.setEnabled (true);

@@ -1,9 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.Json;
 
 // The multiplayer glue over Google Play: the room's members, the stage of the networked game that the
-// menu and the race screen follow, the result of the last networked race, and the messages sent to the room.
+// menu and the race screen follow, the result of the last networked race, and the messages sent to and received from the room.
 public class work_ggs : MonoBehaviour
 {
 	public class clsRoomMember
@@ -57,6 +58,30 @@ public class work_ggs : MonoBehaviour
 	public static void Net_Msg_Send_Reliable (string strMsg)
 	{
 		GoogleGPGS.Instance ().SendMessageToAll (true, Encoding.UTF8.GetBytes (strMsg));
+	}
+
+	// A message from the room (the JSON of Convert2JSON), as the Google Play listener hands it on.
+	public static void Net_Msg_Receive (byte[] data)
+	{
+		JsonElement msg = JsonDocument.Parse (Encoding.UTF8.GetString (data)).RootElement;
+		string strFrom = msg.GetProperty ("from").GetString ();
+		string strData = msg.GetProperty ("data").GetString ();
+		switch (msg.GetProperty ("cmd").GetString ()) {
+		case "100":
+			g_n_CountDownStart = 1;
+			break;
+		case "110":
+			g_Net_str_Rank = strData;
+			g_Net_n_Result_Come = 1;
+			break;
+		case "120":
+			foreach (clsRoomMember member in g_lis_RoomMemeber) {
+				if (member.bUse && member.ParticipantId == strFrom) {
+					member.strStatus = strData;
+				}
+			}
+			break;
+		}
 	}
 
 	public static void Send2AllCountDown ()

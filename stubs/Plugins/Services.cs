@@ -84,6 +84,8 @@ public class GoogleGPGS
 	// Not signed in: no participant id and no room.
 	public string GetSelfParticipantId () { return string.Empty; }
 	public GoogleRoom GetCurrentRoom () { return null; }
+	// Sign-in comes first, so a quick game is never asked for.
+	public bool QuickGame (int minOpponents, int maxOpponents) { Console.WriteLine ("[GoogleGPGS] QuickGame " + minOpponents + "-" + maxOpponents + " opponents: not signed in"); return false; }
 	public void LeaveRoom (string roomId) { Console.WriteLine ("[GoogleGPGS] LeaveRoom " + roomId); }
 	public void SendMessageToAll (bool reliable, byte[] data) { Console.WriteLine ("[GoogleGPGS] SendMessageToAll " + data.Length + " bytes: no room"); }
 }

@@ -8,7 +8,8 @@ using Xunit;
 
 // The race screen's jobs through outside services: Facebook (share the result picture, the profile
 // picture) and Google Play (the multiplayer race, mode 10). The stand-ins never report success; each
-// test sets the listener flag or the glue's state as the service would, and checks what the game made of it.
+// test sets the listener flag, fills the room or delivers the room's messages as the service would, and
+// checks what the game made of it.
 public class RaceServiceTests : Play
 {
 	int Said (string what) { return said.ToString ().Split ('\n').Count (l => l.Contains (what)); }
@@ -19,6 +20,12 @@ public class RaceServiceTests : Play
 		Home ();
 		Run ("click button98", "click button12");
 		Finish (160);
+	}
+
+	// A message from another member of the room, as the Google Play listener hands it on.
+	static void Deliver (string cmd, string from, string data)
+	{
+		work_ggs.Net_Msg_Receive (Encoding.UTF8.GetBytes (work_ggs.Convert2JSON (cmd, "", from, data)));
 	}
 
 	// As the lobby does after a room is joined: the members, mode 10 saved, the track's level loaded.
@@ -148,7 +155,6 @@ public class RaceServiceTests : Play
 		for (int i = 0; i < 2000 && Enumerable.Range (0, 3).All (n => Car (n).g_bRun); i++) Frames (1);
 		Run ("keyup W");
 		Assert.False (Car (0).g_bRun);
-		work_ggs.g_n_Battle_Finish = 1;
 		Frames (10);
 		Assert.True (On ("container5"));
 		Assert.Equal ("Multiplayer Result", Text ("label28"));
@@ -178,12 +184,11 @@ public class RaceServiceTests : Play
 		int coins = Saved<int> (0);
 		Frames (200);
 		Assert.Equal (0, Car (0).g_nRunStage);
-		work_ggs.g_n_CountDownStart = 1;
+		Deliver ("100", "p1", "");
 		Frames (160);
 		Assert.Equal (1, Car (0).g_nRunStage);
 
-		work_ggs.g_Net_str_Rank = "p1~~p2~p3";
-		work_ggs.g_Net_n_Result_Come = 1;
+		Deliver ("110", "p1", "p1~~p2~p3");
 		Frames (10);
 		Assert.Equal ("2", Text ("label6"));
 		Assert.Equal ("600", Text ("label8"));
@@ -191,8 +196,18 @@ public class RaceServiceTests : Play
 		Assert.Equal (coins + 1800, Saved<int> (0));
 		Assert.Equal (1800, Saved<int> (248));
 		Assert.Equal (0, Said ("[GoogleGPGS] SendMessageToAll"));
+		// The player's own finish after the host's ranks pays nothing more.
+		Run ("key W");
+		for (int i = 0; i < 400 && Car (0).g_bRun; i++) Frames (10);
+		Run ("keyup W");
+		Assert.False (Car (0).g_bRun);
 		Frames (20);
 		Assert.Equal (coins + 1800, Saved<int> (0));
+		Assert.Equal ("2", Text ("label6"));
+
+		// The host went back to the room after the race.
+		Deliver ("120", "p1", "complete");
+		Assert.Equal (new[] { "Fight", "complete", "Fight", "Fight" }, work_ggs.g_lis_RoomMemeber.Select (m => m.strStatus));
 		Assert.Empty (Engine.Errors);
 	}
 }

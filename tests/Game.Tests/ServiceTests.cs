@@ -174,9 +174,18 @@ public class ServiceTests : Play
 		using (GameServer server = Server ()) {
 			English ();
 			Assert.False (iGUICode_ggs.root2.enabled);
-			Run ("click button112");
+			Run ("click button112", "frames 1");
 			Assert.True (iGUICode_ggs.root2.enabled);
 			Assert.False (On ("root1"));
+			Assert.Equal ("Quick Game", Text ("button113"));
+			// Google Play answers the quick game: not signed in; the lobby says so and stays.
+			Run ("click button113");
+			Assert.Contains ("[GoogleGPGS] QuickGame 1-5 opponents: not signed in", said.ToString ());
+			Assert.Equal ("Not signed in to Google Play.", Text ("label158"));
+			Assert.True (iGUICode_ggs.root2.enabled);
+			Run ("click button114");
+			Assert.False (iGUICode_ggs.root2.enabled);
+			Assert.True (On ("root1") && On ("container2"));
 
 			// Back from a won networked race: the race screen saved the totals (S[248], S[249]) and left
 			// its prize in work_ggs; the menu starts again.
