@@ -63,10 +63,13 @@ public class work_ggs : MonoBehaviour
 	// A message from the room (the JSON of Convert2JSON), as the Google Play listener hands it on.
 	public static void Net_Msg_Receive (byte[] data)
 	{
-		JsonElement msg = JsonDocument.Parse (Encoding.UTF8.GetString (data)).RootElement;
-		string strFrom = msg.GetProperty ("from").GetString ();
-		string strData = msg.GetProperty ("data").GetString ();
-		switch (msg.GetProperty ("cmd").GetString ()) {
+		string strCmd, strFrom, strData;
+		using (JsonDocument doc = JsonDocument.Parse (Encoding.UTF8.GetString (data))) {
+			strCmd = doc.RootElement.GetProperty ("cmd").GetString ();
+			strFrom = doc.RootElement.GetProperty ("from").GetString ();
+			strData = doc.RootElement.GetProperty ("data").GetString ();
+		}
+		switch (strCmd) {
 		case "100":
 			g_n_CountDownStart = 1;
 			break;
