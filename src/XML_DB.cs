@@ -72,7 +72,7 @@ public class XML_DB : MonoBehaviour
 			clsData.Acc = int.Parse (words[5+16*i]);
 			clsData.Control = int.Parse (words[6+16*i]);
 			
-			clsData.fHeadPoint =float.Parse (words[7+16*i]);
+			clsData.fHeadPoint =float.Parse (words[7+16*i], System.Globalization.CultureInfo.InvariantCulture);
 			clsData.PreFabName =words[8+16*i];
 			
 			clsData.nam_eng =words[9+16*i];
@@ -136,7 +136,7 @@ public class XML_DB : MonoBehaviour
 			clsData.PrizeType1= words[5+14*i];
 			clsData.PrizeType2= words[6+14*i];
 			clsData.PosMapName= words[7+14*i];
-			clsData.PosMapSize = float.Parse ( words[8+14*i]);
+			clsData.PosMapSize = float.Parse ( words[8+14*i], System.Globalization.CultureInfo.InvariantCulture);
 			
 			clsData.AntiSODir = int.Parse ( words[9+14*i]);
 			

@@ -1190,7 +1190,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 										_car.g_fRaceTrackLineID = float.Parse(strAPos0[n]);
 										_car.Init_Set_TargetPos ();
 								} else {
-										_car.g_f_AutoSlip_DrivingRange = float.Parse(strAPos0[0]);
+										_car.g_f_AutoSlip_DrivingRange = float.Parse(strAPos0[0], System.Globalization.CultureInfo.InvariantCulture);
 								}
 								if (n == 0) {
 										_car.g_nItem_Gun = g_nRec_Item_Gun;
@@ -1779,7 +1779,8 @@ public class iGUICode_Scence0 : MonoBehaviour
 										XML_DB.SndEffect_Play (4);
 										container3.setEnabled (true);
 										button20.label.text = XML_Get_ITEM_Text ("button20", g_nRec_Sensitive);
-										Time.timeScale = 0f;
+										if (g_nGameMode != 10)
+												Time.timeScale = 0f;
 										g_nPopUpMenuStage = 11;
 								} else if (g_nPopUpMenuStage == 1) {
 										XML_DB.SndEffect_Play (4);
@@ -1913,7 +1914,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 				CarAI_CKIT _CarKit = gobjs_Car [0].GetComponent<CarAI_CKIT> ();
 				if (_CarKit.g_b_SpeedUp == true) {
 						g_nGlobalRunCount++;
-						if (g_nGlobalRunCount % 3 == 0) {
+						if (g_nGlobalRunCount % 6 == 0) {
 								image13.setEnabled (true);
 								image14.setEnabled (false);
 						} else if (g_nGlobalRunCount % 6 == 3) {
@@ -2180,7 +2181,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 										_color = new Color ();
 										_color.r = 0;
 										_color.g = 255;
-										_color.b = 132;
+										_color.b = 132 / 255f;
 										_color.a = 255;
 										label28.label.text = XML_Get_ITEM_Text ("label28", 2);
 										label28.setColor (_color);
@@ -2189,8 +2190,8 @@ public class iGUICode_Scence0 : MonoBehaviour
 										Color _color;
 										_color = new Color ();
 										_color.r = 255;
-										_color.g = 128;
-										_color.b = 128;
+										_color.g = 128 / 255f;
+										_color.b = 128 / 255f;
 										_color.a = 255;
 										label28.label.text = XML_Get_ITEM_Text ("label28", 3);
 										label28.setColor (_color);
@@ -2332,7 +2333,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 								Color _color;
 								_color = new Color ();
 								_color.r = 255;
-								_color.g = 128;
+								_color.g = 128 / 255f;
 								_color.b = 0;
 								_color.a = 255;
 								label28.label.text = XML_Get_ITEM_Text ("label28", 10);
@@ -2499,7 +2500,7 @@ public class iGUICode_Scence0 : MonoBehaviour
 										Color _color;
 										_color = new Color ();
 										_color.r = 255;
-										_color.g = 128;
+										_color.g = 128 / 255f;
 										_color.b = 0;
 										_color.a = 255;
 										label28.label.text = XML_Get_ITEM_Text ("label28", 10);

@@ -108,7 +108,7 @@ public partial class iGUICode_World : MonoBehaviour
 
 	private void Shop_Buy_Item()
 	{
-		bool flag = (int)this.g_nBuy_Amount < (int)this.g_obs_nMoney;
+		bool flag = (int)this.g_nBuy_Amount <= (int)this.g_obs_nMoney;
 		if (flag)
 		{
 			this.g_obs_nMoney = (int)this.g_obs_nMoney - (int)this.g_nBuy_Amount;
@@ -167,7 +167,7 @@ public partial class iGUICode_World : MonoBehaviour
 		this.label13.label.text = this.g_nBuy_Qty.ToString();
 		this.g_nBuy_Amount = this.g_nBuy_Qty * this.g_nBuy_SinglePrice;
 		this.label14.label.text = this.g_nBuy_Amount.ToString();
-		bool flag = (int)this.g_nBuy_Amount < (int)this.g_obs_nMoney;
+		bool flag = (int)this.g_nBuy_Amount <= (int)this.g_obs_nMoney;
 		if (flag)
 		{
 			this.button54.setEnabled(true);
@@ -697,7 +697,7 @@ public partial class iGUICode_World : MonoBehaviour
 		this.g_nBuy_Amount = this.g_nBuy_Qty * this.g_nBuy_SinglePrice;
 		this.label14.label.text = this.g_nBuy_Amount.ToString();
 		this.label13.label.text = this.g_nBuy_Qty.ToString();
-		bool flag2 = (int)this.g_nBuy_Amount < (int)this.g_obs_nMoney;
+		bool flag2 = (int)this.g_nBuy_Amount <= (int)this.g_obs_nMoney;
 		if (flag2)
 		{
 			this.button54.setEnabled(true);
@@ -715,7 +715,7 @@ public partial class iGUICode_World : MonoBehaviour
 		this.g_nBuy_Amount = this.g_nBuy_Qty * this.g_nBuy_SinglePrice;
 		this.label14.label.text = this.g_nBuy_Amount.ToString();
 		this.label13.label.text = this.g_nBuy_Qty.ToString();
-		bool flag = (int)this.g_nBuy_Amount < (int)this.g_obs_nMoney;
+		bool flag = (int)this.g_nBuy_Amount <= (int)this.g_obs_nMoney;
 		if (flag)
 		{
 			this.button54.setEnabled(true);

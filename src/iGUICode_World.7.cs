@@ -83,8 +83,8 @@ public partial class iGUICode_World : MonoBehaviour {
 		}
 
 		//==================
-		//Test Function
-		if (Input.GetKeyDown(KeyCode.K)){
+		//Test Function (development builds only)
+		if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.K)){
 			g_n_WordGUIStatus = 1;
 			g_n_tmp_Acc_Score_Battle_New = 1000;
 			ES2.Save<int>(3,(string)XML_DB.g_lis_BaseValue_S[87].sValue);
@@ -101,8 +101,8 @@ public partial class iGUICode_World : MonoBehaviour {
 			}
 		}
 
-		//Test Gift Code
-		if (Input.GetKeyDown(KeyCode.L)){
+		//Test Gift Code (development builds only)
+		if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.L)){
 			g_n_Gift_UploadReq = 1;
 			g_nRec_GIFT_Total++;
 			g_nRec_GIFT_Daily++;

@@ -452,7 +452,7 @@ public partial class iGUICode_World : MonoBehaviour {
 		Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue,XML_DB.g_lis_BaseValue_S[80].sValue); // 讓正在捲動中停止捲動
 		Scene_Action(XML_DB.g_lis_BaseValue_S[79].sValue,XML_DB.g_lis_BaseValue_S[81].sValue); // 讓正在捲動中停止捲動
 		
-		long nCTime = 0;
+		long nCTime = System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond;
 		
 		if(SmartAdListener.g_b_receiveinterstitialAd)
 		{

@@ -316,6 +316,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log (object message) { Engine.Log.WriteLine (message); }
+		// The game runs as a release build on a device.
+		public static bool isDebugBuild;
 	}
 
 	public static class Resources

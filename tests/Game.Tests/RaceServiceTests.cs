@@ -151,6 +151,12 @@ public class RaceServiceTests : Play
 		Assert.Equal (0, Car (0).g_nRunStage);
 		Frames (200);
 		Assert.Equal (1, Said ("[GoogleGPGS] SendMessageToAll"));
+		// The back key opens the pause menu, but the room's race runs on.
+		Run ("key Escape", "frames 1", "keyup Escape", "frames 1");
+		Assert.True (On ("container3"));
+		Assert.Equal (1f, Time.timeScale);
+		Run ("key Escape", "frames 1", "keyup Escape", "frames 1");
+		Assert.False (On ("container3"));
 		Run ("key W");
 		for (int i = 0; i < 2000 && Enumerable.Range (0, 3).All (n => Car (n).g_bRun); i++) Frames (1);
 		Run ("keyup W");
