@@ -3032,11 +3032,11 @@ public class iGUICode_Scence0 : MonoBehaviour
 				
 				byte[] bytes = File.ReadAllBytes (_SC_Path);
 				
-				if (g_nSel_PlatformID == 2) {
+				if (g_nSel_PlatformID == (int)PlatformID.IOS) {
 						FacebookSNS.Instance().PostImage(bytes, "I am playing the [ Furious Wheel HD ] Racing Game. It is a very funny and exciting game. I recommend this game to you.  \n https://apps.example/ios/furious-wheel-hd");
-				} else if (g_nSel_PlatformID == 4) {
+				} else if (g_nSel_PlatformID == (int)PlatformID.AMAZON) {
 						FacebookSNS.Instance().PostImage(bytes, "I am playing the [ Furious Wheel HD ] Racing Game. It is a very funny and exciting game. I recommend this game to you.  \n https://apps.example/amazon/furious-wheel-hd");
-				} else if (g_nSel_PlatformID == 5){
+				} else if (g_nSel_PlatformID == (int)PlatformID.SAMSUNG){
 				} else {
 						FacebookSNS.Instance().PostImage(bytes, "I am playing the [ Furious Wheel HD ] Racing Game. It is a very funny and exciting game. I recommend this game to you.  \n https://apps.example/android/furious-wheel-hd");
 				}

@@ -452,7 +452,7 @@ public partial class iGUICode_World : MonoBehaviour {
 			// rewarded only once, even though this check runs repeatedly.
 			SmartAdListener.g_nAdmob_InterAdvClick = 2; // 已處理 將序號重置
 			int nAdvDurationTime = 10;
-			if (g_nSel_PlatformID == 2) {
+			if (g_nSel_PlatformID == (int)PlatformID.IOS) {
 				nAdvDurationTime = 0;
 			}
 			
@@ -545,7 +545,7 @@ public partial class iGUICode_World : MonoBehaviour {
 			SmartAdListener.g_nAdmob_Click = 2; // 已處理 將序號重置
 			
 			int nAdvDurationTime = 5;
-			if (g_nSel_PlatformID == 2) {
+			if (g_nSel_PlatformID == (int)PlatformID.IOS) {
 				nAdvDurationTime = 0;
 			}
 			

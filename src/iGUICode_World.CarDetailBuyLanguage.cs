@@ -115,9 +115,9 @@ public partial class iGUICode_World : MonoBehaviour
 	//---------------------------------------------------
 	public void image102_Click (iGUIImage caller)
 	{
-		if(g_nSel_PlatformID == 4) //AMAZON
+		if(g_nSel_PlatformID == (int)PlatformID.AMAZON)
 			Application.OpenURL("http://www.amazon.com/gp/product/B00JIKF6HA");
-		else if(g_nSel_PlatformID == 2) //IOS
+		else if(g_nSel_PlatformID == (int)PlatformID.IOS)
 			Application.OpenURL("https://itunes.apple.com/us/app/armored-car-hd-racing-game/id857594945?mt=8");
 		else //ANDROID
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.armoredcarhd");
@@ -125,9 +125,9 @@ public partial class iGUICode_World : MonoBehaviour
 	
 	public void image103_Click (iGUIImage caller)
 	{
-		if(g_nSel_PlatformID == 4) //AMAZON
+		if(g_nSel_PlatformID == (int)PlatformID.AMAZON)
 			Application.OpenURL("http://www.amazon.com/gp/product/B00JIKF6HA");
-		else if(g_nSel_PlatformID == 2) //IOS
+		else if(g_nSel_PlatformID == (int)PlatformID.IOS)
 			Application.OpenURL("https://itunes.apple.com/us/app/armored-car-hd-racing-game/id857594945?mt=8");
 		else //ANDROID
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.armoredcarhd");
@@ -519,10 +519,10 @@ public partial class iGUICode_World : MonoBehaviour
 	
 	public void image105_Click (iGUIImage caller)
 	{
-		if(g_nSel_PlatformID == 4) //AMAZON
+		if(g_nSel_PlatformID == (int)PlatformID.AMAZON)
 			Application.OpenURL("http://www.amazon.com/gp/product/B00N3M5ZNE");
 		else 
-			if(g_nSel_PlatformID != 2) //ANDROID OTHER
+			if(g_nSel_PlatformID != (int)PlatformID.IOS) //ANDROID OTHER
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.puppydozer2");
 	}
 	
@@ -645,9 +645,9 @@ public partial class iGUICode_World : MonoBehaviour
 	public void image56_Click (iGUIImage caller)
 	{
 		XML_DB.SndEffect_Play (0);
-		if(g_nSel_PlatformID == 4) //AMAZON
+		if(g_nSel_PlatformID == (int)PlatformID.AMAZON)
 			Application.OpenURL("http://www.amazon.com/gp/product/B00ROZXY2K");
-		else if(g_nSel_PlatformID == 2) //IOS
+		else if(g_nSel_PlatformID == (int)PlatformID.IOS)
 			Application.OpenURL("https://itunes.apple.com/us/app/armored-car-hd-racing-game/id857594945?mt=8");
 		else //ANDROID
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.aircombatracing");

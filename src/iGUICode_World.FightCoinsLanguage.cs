@@ -411,7 +411,7 @@ public partial class iGUICode_World : MonoBehaviour
                  null
             );
         }
-        else if (g_nSel_PlatformID != 5)
+        else if (g_nSel_PlatformID != (int)PlatformID.SAMSUNG)
         {
             FacebookSNS.Instance().PostStoryWithFeedDialog(
                 null, 

@@ -751,27 +751,27 @@ public partial class iGUICode_World : MonoBehaviour
         {
             // Only ids 0 to 5 set the platform name and version. Any other id leaves both strings
             // as they were.
-            case 0:
+            case (int)PlatformID.GOOGLE:
                 g_str_PlatformType = "google";
                 g_str_PlatformVer = g_str_0_ver_platform_google;
                 break;
-            case 1:
+            case (int)PlatformID.CHINA:
                 g_str_PlatformType = "china";
                 g_str_PlatformVer = g_str_1_ver_platform_china;
                 break;
-            case 2:
+            case (int)PlatformID.IOS:
                 g_str_PlatformType = "ios";
                 g_str_PlatformVer = g_str_2_ver_platform_ios;
                 break;
-            case 3:
+            case (int)PlatformID.WP:
                 g_str_PlatformType = "wp";
                 g_str_PlatformVer = g_str_3_ver_platform_wp;
                 break;
-            case 4:
+            case (int)PlatformID.AMAZON:
                 g_str_PlatformType = "amazon";
                 g_str_PlatformVer = g_str_4_ver_platform_amazon;
                 break;
-            case 5:
+            case (int)PlatformID.SAMSUNG:
                 g_str_PlatformType = "samsung";
                 g_str_PlatformVer = g_str_5_ver_platform_samsung;
                 break;
