@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Garage, shop, tracks and race start (M6-M13), driven through the host as a user would.
+// Garage, shop, tracks and race start, driven through the host as a user would.
 public class GarageTests : Play
 {
 	// What the ad service reports after the user clicked an interstitial and came back 10 s later.

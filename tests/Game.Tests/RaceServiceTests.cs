@@ -6,7 +6,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-// The race screen's jobs through outside services: Facebook (share the result picture, the profile
+// The race screen's work through outside services: Facebook (share the result picture, the profile
 // picture) and Google Play (the multiplayer race, mode 10). The stand-ins never report success; each
 // test sets the listener flag, fills the room or delivers the room's messages as the service would, and
 // checks what the game made of it.
@@ -105,7 +105,7 @@ public class RaceServiceTests : Play
 		Assert.Empty (Engine.Errors);
 	}
 
-	// Rules under the Facebook jobs: a failed image post is posted again; the login wait gives up after
+	// Rules under the Facebook paths: a failed image post is posted again; the login wait gives up after
 	// 120 frames, a second ask waits again, a failed login resets the button.
 	[Fact]
 	public void Facebook_FailedPostRetried_LoginWaitGivesUp_FailedLoginResets ()

@@ -5,7 +5,7 @@ using GameServerStub;
 using UnityEngine;
 using Xunit;
 
-// The coin jobs that go through outside services (ads, purchases, Facebook, Google Play). The
+// The coin paths that go through outside services (ads, purchases, Facebook, Google Play). The
 // stand-ins never report success; each test sets the listener flag as the service would, and
 // checks what the game's own code made of it.
 public class ServiceTests : Play
